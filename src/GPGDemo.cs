@@ -30,7 +30,7 @@ public class GPGDemo : MonoBehaviour {
 
 	public void OnShowLeaderBoard()
     {
-        PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+        PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderboard);
     }
 
     public void OnAddScoreToLeaderBorad()
