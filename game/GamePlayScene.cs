@@ -70,10 +70,7 @@ public static class GamePlayScene
         prefabs = Obj("prefabs", null, false);
         GameObject canvas = Obj("Canvas");
 
-        GameObject ads = Obj("ADDisplayManager");
-        ADDisplayManager manager = Add<ADDisplayManager>(ads);
-        manager.score_Threshold = 5;
-        manager.noOfTimesPlayed_Threshold = 2;
+        AdManager();
 
         // The well: what reaches it costs a life.
         Box(Obj("forGoingIntoWell", null, true, 0f, 0.46f), 2.6f, 2.6f);

@@ -10,12 +10,7 @@ public static class MainMenuScene
     public static void Build()
     {
         Commands.Clear();
-        Add<Camera>(Obj("Main Camera"));
-
-        GameObject ads = Obj("ADDisplayManager");
-        ADDisplayManager manager = Add<ADDisplayManager>(ads);
-        manager.score_Threshold = 5;
-        manager.noOfTimesPlayed_Threshold = 2;
+        AdManager();
 
         GPGDemo gpg = Add<GPGDemo>(Obj("GPGDemo"));
         gpg.leaderboard = "leaderboard_high_score";

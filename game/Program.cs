@@ -33,7 +33,7 @@ public static class Program
     // A tap on the button behind the command; false for a command no button in this scene has.
     public static bool Command(string name)
     {
-        if (name == "sound" && Engine.SceneName == "mainMenu") return MainMenuScene.Menu.soundToggle.Tap() || true;
+        if (name == "sound" && Engine.SceneName == "mainMenu") { MainMenuScene.Menu.soundToggle.Tap(); return true; }
         if (!SceneBuilder.Commands.TryGetValue(name, out var buttons)) return false;
         if (!buttons.Any(b => b.Tap())) Console.WriteLine(name + ": not available now");
         return true;

@@ -15,6 +15,14 @@ public static class SceneBuilder
         Engine.AddScene("gamePlay", GamePlayScene.Build);
     }
 
+    // The ads manager with the thresholds an ad waits for; each scene holds one.
+    public static void AdManager()
+    {
+        ADDisplayManager manager = Add<ADDisplayManager>(Obj("ADDisplayManager"));
+        manager.score_Threshold = 5;
+        manager.noOfTimesPlayed_Threshold = 2;
+    }
+
     public static GameObject Obj(string name, GameObject parent = null, bool active = true, float x = 0f, float y = 0f)
     {
         GameObject go = new GameObject(name);

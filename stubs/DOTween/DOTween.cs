@@ -75,13 +75,11 @@ namespace DG.Tweening
                 if (t.killed || t.target == null) { tweens.Remove(t); continue; }
                 if (t.paused) continue;
                 t.elapsed += Time.deltaTime;
-                Apply(t, t.duration <= 0f ? 1f : Mathf01(t.elapsed / t.duration));
+                Apply(t, t.duration <= 0f ? 1f : System.Math.Min(1f, t.elapsed / t.duration));
                 if (t.elapsed < t.duration) continue;
                 tweens.Remove(t);
                 if (t.onComplete != null) Engine.Safe(() => t.onComplete());
             }
         }
-
-        static float Mathf01(float k) { return k > 1f ? 1f : k; }
     }
 }

@@ -62,11 +62,9 @@ namespace UnityEngine.UI
         public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
         public bool isOn { get { return on; } set { if (on == value) return; on = value; onValueChanged.Invoke(value); } }
 
-        public bool Tap()
+        public void Tap()
         {
-            if (!gameObject.activeInHierarchy) return false;
-            Engine.Safe(() => isOn = !isOn);
-            return true;
+            if (gameObject.activeInHierarchy) Engine.Safe(() => isOn = !isOn);
         }
     }
 }
