@@ -55,6 +55,15 @@ static class Game
         Assert(PlayUntil(() => guiScript.ins.score > score, 30f), "no ghost was hit");
     }
 
+    // Kills a ghost, waits for the axes in flight to land, then loses all three lives the way
+    // ghosts reaching the well do.
+    public static void ScoreThenLoseAllLives()
+    {
+        KillAGhost();
+        Wait(1.5f);
+        for (int i = 0; i < 3; i++) guiScript.ins.playerDieFunction();
+    }
+
     // Plays until the condition holds: runs to the stop whose throwing line holds the enemy
     // nearest the well and throws at it, and takes a life back, as after a watched ad, whenever
     // one is lost.
@@ -68,8 +77,7 @@ static class Game
             if (aims.Count == 0) return condition();
             int stop = aims[0].stop;
             if (spl.ins.posIndex != stop) { Tap("run"); return condition(); }
-            bool flying = Enumerable.Range(0, forAxe.ins.transform.childCount).Any(i => forAxe.ins.transform.GetChild(i).tag == "a");
-            if (spl.ins.stay && !flying && forAxe.ins.current_axe > 0) Tap("shoot");
+            if (spl.ins.stay && !AxeOut && forAxe.ins.current_axe > 0) Tap("shoot");
             return condition();
         }, seconds);
     }
@@ -88,10 +96,13 @@ static class Game
         return all.Where(t => t != null && t.activeInHierarchy && t.GetComponent<BoxCollider2D>() != null && t.GetComponent<BoxCollider2D>().enabled);
     }
 
-    static IEnumerable<GameObject> Children(GameObject parent)
+    public static GameObject[] Children(GameObject parent)
     {
-        return parent == null ? new GameObject[0] : Enumerable.Range(0, parent.transform.childCount).Select(i => parent.transform.GetChild(i).gameObject);
+        return parent == null ? new GameObject[0] : Enumerable.Range(0, parent.transform.childCount).Select(i => parent.transform.GetChild(i).gameObject).ToArray();
     }
+
+    // An axe is in flight while forAxe holds a child tagged "a".
+    public static bool AxeOut { get { return Children(forAxe.ins.gameObject).Any(g => g.tag == "a"); } }
 
     // The stop whose throwing line passes within reach of the point, or -1.
     static int Aim(Vector3 p)

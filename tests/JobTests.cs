@@ -13,15 +13,6 @@ public class JobTests
 
     static bool Online { get { return Application.internetReachability != NetworkReachability.NotReachable; } }
 
-    static GameObject[] Children(GameObject parent)
-    {
-        return Enumerable.Range(0, parent.transform.childCount).Select(i => parent.transform.GetChild(i).gameObject).ToArray();
-    }
-
-    static GameObject FirstGhost { get { return spawner_script.ins.ghost_parent.transform.GetChild(0).gameObject; } }
-
-    static bool AxeOut { get { return Children(forAxe.ins.gameObject).Any(g => g.tag == "a"); } }
-
     [Fact]
     public void MenuIntroShowsTheGhostOrTheBatAfterTheFlicker()
     {
@@ -93,15 +84,15 @@ public class JobTests
     {
         Game.Load("gamePlay");
         Game.Tap("shoot");
-        Assert.True(Game.WaitFor(() => AxeOut, 1f));
+        Assert.True(Game.WaitFor(() => Game.AxeOut, 1f));
         Assert.Equal(9, forAxe.ins.current_axe);
         float thrown = Time.time;
 
         Assert.True(Game.WaitFor(() => { Game.Tap("shoot"); return forAxe.ins.current_axe == 0; }, 3f));
-        Assert.True(Game.WaitFor(() => !AxeOut, 2f));
+        Assert.True(Game.WaitFor(() => !Game.AxeOut, 2f));
         Game.Tap("shoot");
         Game.Wait(0.5f);
-        Assert.False(AxeOut);
+        Assert.False(Game.AxeOut);
         Assert.Equal(0, forAxe.ins.current_axe);
 
         Assert.True(Game.WaitFor(() => forAxe.ins.current_axe == 10, 15f));
@@ -117,7 +108,7 @@ public class JobTests
         GameObject ghost = spawner_script.ins.ghost_parent.transform.GetChild(0).gameObject;
         Game.KillAGhost();
         // An axe still in flight may take a second ghost: one point a ghost hit.
-        int hit = Children(spawner_script.ins.ghost_parent).Count(g => g.GetComponent<Animator>().GetBool("hit"));
+        int hit = Game.Children(spawner_script.ins.ghost_parent).Count(g => g.GetComponent<Animator>().GetBool("hit"));
         Assert.True(hit > 0 && ghost.GetComponent<Animator>().GetBool("hit"));
         Assert.Equal(hit, guiScript.ins.score);
         Assert.Equal(hit.ToString(), guiScript.ins.score_text.text);
@@ -137,9 +128,7 @@ public class JobTests
     public void LastLifeLostOpensTheEndScreenAndSavesABeatenHighScore()
     {
         Game.Load("gamePlay");
-        Game.KillAGhost();
-        Game.Wait(1.5f);
-        for (int i = 0; i < 3; i++) guiScript.ins.playerDieFunction();
+        Game.ScoreThenLoseAllLives();
         Game.Wait(1f);
         Assert.False(guiScript.ins.es_PANEL.activeSelf);
         Assert.True(Game.WaitFor(() => guiScript.ins.es_PANEL.activeSelf, 3f));
@@ -183,14 +172,11 @@ public class JobTests
         {
             Assert.False(forAxe.ins.power_button.interactable);
             guiScript.ins.score = 0;
-            Assert.True(Game.WaitFor(() => Game.Ghosts > 0 && FirstGhost.GetComponent<BoxCollider2D>().enabled, 10f));
-            Game.RunTo(FirstGhost.name[0] - '1');
-            // One throw at a time, so that the axes last.
-            Assert.True(Game.WaitFor(() => { Game.Tap("shoot"); Game.Wait(0.7f); return guiScript.ins.score > 0; }, 1f));
+            Game.KillAGhost();
         }
         Assert.True(forAxe.ins.power_button.interactable);
 
-        Func<GameObject[]> onScreen = () => Children(spawner_script.ins.ghost_parent);
+        Func<GameObject[]> onScreen = () => Game.Children(spawner_script.ins.ghost_parent);
         Assert.True(Game.WaitFor(() => Game.Ghosts > 0 && onScreen().All(g => g.GetComponent<BoxCollider2D>().enabled), 10f));
         GameObject[] ghosts = onScreen();
         int score = guiScript.ins.score;

@@ -36,9 +36,7 @@ public class RuleTests
     {
         Game.Load("gamePlay");
         PlayerPrefs.SetInt("highscore", 5);
-        Game.KillAGhost();
-        Game.Wait(1.5f);
-        for (int i = 0; i < 3; i++) guiScript.ins.playerDieFunction();
+        Game.ScoreThenLoseAllLives();
         Assert.True(Game.WaitFor(() => guiScript.ins.es_PANEL.activeSelf, 5f));
         Assert.InRange(guiScript.ins.score, 1, 4);
         Assert.Equal(5, PlayerPrefs.GetInt("highscore"));
