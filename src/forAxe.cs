@@ -14,8 +14,7 @@ public class forAxe : MonoBehaviour
     //axe index is current direction of player
     public GameObject[] axe_prefab_ar;
     /// <summary>
-    /// Only the most recent axe is kept here. A hit destroys whatever this field holds, which is
-    /// the latest throw and not necessarily the axe that collided.
+    /// Only the most recent axe is kept here; a hit destroys the thrown axe that touches the target.
     /// </summary>
     GameObject axe_instant; //for storing instant created axe prefab
 
@@ -91,12 +90,19 @@ public class forAxe : MonoBehaviour
         ins = this;
     }
     /// <summary>
-    /// Hit handling for the thrown axe. Every hit destroys axe_instant, the most recently thrown
-    /// axe. Each target type keeps its own health counter, and its bar is scaled in proportion to
-    /// that counter.
+    /// Hit handling for the thrown axe. Every hit destroys the thrown axe (a child tagged "a") that
+    /// touches the target. Each target type keeps its own health counter, and its bar is scaled in
+    /// proportion to that counter.
     /// </summary>
     void OnTriggerEnter2D(Collider2D coll)
     {
+        GameObject axe_hit = null;
+        foreach (Transform axe in transform)
+        {
+            if (axe.tag == "a" && axe.GetComponent<Collider2D>().IsTouching(coll))
+                axe_hit = axe.gameObject;
+        }
+
         if (coll.gameObject.tag == "ghost")
         {
             // The collider is switched off first so that a second axe arriving in the same frames
@@ -106,7 +112,7 @@ public class forAxe : MonoBehaviour
             coll.gameObject.GetComponent<Animator>().SetBool("hit", true);
             spl.ins.player_source.PlayOneShot(spl.ins.ghost_die_sound_ar[Random.Range(0, spl.ins.ghost_die_sound_ar.Length)], 0.5f);
 
-            Destroy(axe_instant);
+            Destroy(axe_hit);
             startPowerFill();
             guiScript.ins.scoreIncrementFunc();
             spawnGhostFunc();
@@ -124,7 +130,7 @@ public class forAxe : MonoBehaviour
                     smal_ghost_inner_bar.transform.localScale = new Vector2(0.5f, 1f);
                 }
 
-                Destroy(axe_instant);
+                Destroy(axe_hit);
 
                 if (small_ghost_health == 0)
                 {
@@ -154,7 +160,7 @@ public class forAxe : MonoBehaviour
                     smal_ghost_2_inner_bar.transform.localScale = new Vector2(0.5f, 1f);
                 }
 
-                Destroy(axe_instant);
+                Destroy(axe_hit);
 
                 if (small_ghost_2_health == 0)
                 {
@@ -182,7 +188,7 @@ public class forAxe : MonoBehaviour
             PlayerPrefsX.SetBool("shadow_ther", false);
             coll.gameObject.GetComponent<AudioSource>().PlayOneShot(mode_5_shadowKhan_script.ins.sk_hit);
             guiScript.ins.scoreIncrementFunc();
-            Destroy(axe_instant);
+            Destroy(axe_hit);
             coll.gameObject.GetComponent<BoxCollider2D>().enabled = false;
             coll.gameObject.GetComponent<Animator>().SetTrigger("exit");
             mode_5_shadowKhan_script.ins.StopCoroutine("sKshoot");
@@ -265,7 +271,7 @@ public class forAxe : MonoBehaviour
                 egg_worm_inner_bar.transform.localScale = new Vector2(0.1f, 1f);
             }
 
-            Destroy(axe_instant);
+            Destroy(axe_hit);
 
             if (egg_worm_health == 0)
             {
@@ -289,7 +295,7 @@ public class forAxe : MonoBehaviour
 
         if (coll.name == "goblin_mode6")
         {
-            Destroy(axe_instant);
+            Destroy(axe_hit);
             // Health starts at 5 and the bar drops 0.2 for each hit. At 0 the goblin's script
             // destroys it, and no new ghost is spawned from here.
             goblin_health--;
@@ -339,7 +345,7 @@ public class forAxe : MonoBehaviour
             coll.gameObject.GetComponent<AudioSource>().loop = false;
             coll.gameObject.GetComponent<AudioSource>().clip = null;
             coll.gameObject.GetComponent<AudioSource>().PlayOneShot(mode_7_egg_worm_script.ins.ew_b_die, 1f);
-            Destroy(axe_instant);
+            Destroy(axe_hit);
             // The death animation is set on the parent object, so an egg_baby collider has to sit
             // under an object that has an Animator.
             coll.gameObject.transform.parent.gameObject.GetComponent<Animator>().SetBool("diss", true);
@@ -632,7 +638,7 @@ public class forAxe : MonoBehaviour
 
             // Lava men use one destroy after all the checks. A name containing several lava_man_N
             // strings, such as lava_man_1 within lava_man_10, would match more than one branch.
-            Destroy(axe_instant);
+            Destroy(axe_hit);
 
         }
     }

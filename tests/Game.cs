@@ -105,7 +105,7 @@ static class Game
     public static bool AxeOut { get { return Children(forAxe.ins.gameObject).Any(g => g.tag == "a"); } }
 
     // The stop whose throwing line passes within reach of the point, or -1.
-    static int Aim(Vector3 p)
+    public static int Aim(Vector3 p)
     {
         for (int i = 0; i < 8; i++)
         {

@@ -83,7 +83,10 @@ namespace UnityEngine
 
     public class Camera : Behaviour { }
 
-    public class Collider2D : Behaviour { }
+    public class Collider2D : Behaviour
+    {
+        public bool IsTouching(Collider2D other) { return this is BoxCollider2D a && other is BoxCollider2D b && a.Overlaps(b); }
+    }
 
     public class BoxCollider2D : Collider2D
     {

@@ -202,7 +202,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -215,6 +215,7 @@ namespace UnityEngine
         public Transform parent { get { return parentT; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
+        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public void SetParent(Transform newParent)
         {
