@@ -96,9 +96,9 @@ public class mainmenu_script : MonoBehaviour {
 	}
 
 	//BLINKING EYES
-	public IEnumerator startBlinkerInBetween(){
+	public IEnumerator startBlinkerInBetween(int interval){
 		while (true) {
-			yield return new WaitForSeconds (4); 
+			yield return new WaitForSeconds (interval); 
 			tv_flicker.gameObject.SetActive (true);
 			Invoke ("stopFlickerlater", 1f);
 		}

@@ -23,6 +23,21 @@ public class JobTests
     }
 
     [Fact]
+    public void TvScareThatEndsInTheTvRelightsItTwoSecondsLater()
+    {
+        // The intro is random: reloads until the scare ends with the TV going dark, not the outside ghost.
+        do
+        {
+            Game.Load("mainMenu");
+            Game.Wait(3.6f);
+        } while (!Menu.tv_flicker.activeSelf || Menu.outside_ghost);
+        Assert.True(Game.WaitFor(() => !Menu.tv_flicker.activeSelf, 1.5f));
+        Game.Wait(1.8f);
+        Assert.False(Menu.tv_flicker.activeSelf);
+        Assert.True(Game.WaitFor(() => Menu.tv_flicker.activeSelf, 0.4f));
+    }
+
+    [Fact]
     public void SoundToggleMutesAndIsRememberedByTheNextMenu()
     {
         Game.Load("mainMenu");
