@@ -266,6 +266,7 @@ public class mode_5_shadowKhan_script : MonoBehaviour {
 		if ((num_of_times <= 5)&&(!guiScript.ins.player_died)) {
 			Invoke ("generateSKAgain", 2f);
 		}else {
+			num_of_times = 1;
 			forAxe.ins.mode1True ();
 		}
 

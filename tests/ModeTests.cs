@@ -92,15 +92,26 @@ public class ModeTests
     public void ShadowKhanWavesEndWhenTheArmedFigureIsHit()
     {
         HandOver(5);
-        int waves = 0;
-        bool armed = false;
-        Assert.True(Game.PlayUntil(() =>
+        System.Func<int> waves = () =>
         {
-            if (armed && !PlayerPrefsX.GetBool("shadow_ther")) waves++;
-            armed = PlayerPrefsX.GetBool("shadow_ther");
-            return forAxe.ins.mode1;
-        }, 200f));
-        Assert.Equal(5, waves);
+            int ended = 0;
+            bool armed = false;
+            Assert.True(Game.PlayUntil(() =>
+            {
+                if (armed && !PlayerPrefsX.GetBool("shadow_ther")) ended++;
+                armed = PlayerPrefsX.GetBool("shadow_ther");
+                return forAxe.ins.mode1;
+            }, 200f));
+            return ended;
+        };
+        Assert.Equal(5, waves());
+
+        // The next time the mode comes round it plays five waves again.
+        forAxe.ins.current = 4;
+        guiScript.ins.score = guiScript.ins.score / 10 * 10 + 9;
+        Game.KillAGhost();
+        Assert.Equal(5, forAxe.ins.current);
+        Assert.Equal(5, waves());
     }
 
     [Fact]
