@@ -28,7 +28,7 @@ public class spawner_script : MonoBehaviour
     /// </summary>
     public GameObject[] bats_ar;
     /// <summary>
-    /// Holds the most recent ghost so it can be parented after the switch.
+    /// Holds the ghost that this call spawned, if any, so it can be parented after the switch.
     /// </summary>
     GameObject gm;
 
@@ -93,6 +93,7 @@ public class spawner_script : MonoBehaviour
             // This local temp hides the field of the same name. Here it is the slot index, not the
             // last bat side.
             int temp = Random.Range(0, ghost_list.Count);
+            gm = null;
             switch (temp)
             {
                 case 0:
@@ -184,7 +185,8 @@ public class spawner_script : MonoBehaviour
             }
             // Parenting under ghost_parent is what checkForGhost counts. A ghost left unparented
             // would not stop a respawn.
-            gm.gameObject.transform.SetParent(ghost_parent.transform);
+            if (gm != null)
+                gm.gameObject.transform.SetParent(ghost_parent.transform);
         }
     }
 
