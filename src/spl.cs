@@ -150,7 +150,7 @@ public class spl : MonoBehaviour
             else
             {
                 anim_player.ResetTrigger("shoot");
-                anim_player.SetInteger("morepress", playerMover.currentPoint);
+                anim_player.SetInteger("morepress", playerMover.currentPoint == 0 ? 8 : playerMover.currentPoint);
             }
         }
         
