@@ -1410,7 +1410,7 @@ public class forAxe : MonoBehaviour
 
 
         }
-        else
+        else if (mode3)
         {
             Invoke("start2SmallGhostFunc", 2f);
         }
