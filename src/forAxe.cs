@@ -289,7 +289,8 @@ public class forAxe : MonoBehaviour
                 // still pending at that point and restores health to 10.
                 mode1True();
                 guiScript.ins.scoreIncrementFunc();
-                spawnGhostFunc();
+                if (!mode1)
+                    spawnGhostFunc();
             }
         }
 
