@@ -101,8 +101,10 @@ static class Game
         return parent == null ? new GameObject[0] : Enumerable.Range(0, parent.transform.childCount).Select(i => parent.transform.GetChild(i).gameObject).ToArray();
     }
 
-    // An axe is in flight while forAxe holds a child tagged "a".
-    public static bool AxeOut { get { return Children(forAxe.ins.gameObject).Any(g => g.tag == "a"); } }
+    // The axes in flight: forAxe's children tagged "a".
+    public static GameObject[] Axes { get { return Children(forAxe.ins.gameObject).Where(g => g.tag == "a").ToArray(); } }
+
+    public static bool AxeOut { get { return Axes.Length > 0; } }
 
     // The stop whose throwing line passes within reach of the point, or -1.
     public static int Aim(Vector3 p)

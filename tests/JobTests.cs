@@ -136,11 +136,10 @@ public class JobTests
         Game.Load("gamePlay");
         GameObject ghost = spawner_script.ins.ghost_parent.transform.GetChild(0).gameObject;
         Game.RunTo(Game.Aim(ghost.transform.position));
-        Func<GameObject[]> axes = () => Game.Children(forAxe.ins.gameObject).Where(g => g.tag == "a").ToArray();
         Game.Tap("shoot");
         Game.Tap("shoot");
-        Assert.True(Game.WaitFor(() => axes().Length == 2, 1f));
-        GameObject first = axes()[0], second = axes()[1];
+        Assert.True(Game.WaitFor(() => Game.Axes.Length == 2, 1f));
+        GameObject first = Game.Axes[0], second = Game.Axes[1];
         Assert.True(Game.WaitFor(() => guiScript.ins.score == 1, 1f));
         Engine.Frame();
         Assert.True(first == null);

@@ -5,12 +5,18 @@ using Xunit;
 // Each mode from its hand-over at a multiple of 10 back to mode 1.
 public class ModeTests
 {
-    // Sets the score one short of the mode's multiple of 10 and kills a ghost to reach it.
+    // Starts a game with the score one short of the mode's multiple of 10 and kills a ghost to reach it.
     static void HandOver(int mode)
     {
         Game.Load("gamePlay");
+        Reach(mode, mode * 10 - 1);
+    }
+
+    // Sets the mode before and the score one short of a multiple of 10, and kills a ghost.
+    static void Reach(int mode, int score)
+    {
         forAxe.ins.current = mode - 1;
-        guiScript.ins.score = mode * 10 - 1;
+        guiScript.ins.score = score;
         Game.KillAGhost();
         Assert.Equal(mode, forAxe.ins.current);
     }
@@ -107,10 +113,7 @@ public class ModeTests
         Assert.Equal(5, waves());
 
         // The next time the mode comes round it plays five waves again.
-        forAxe.ins.current = 4;
-        guiScript.ins.score = guiScript.ins.score / 10 * 10 + 9;
-        Game.KillAGhost();
-        Assert.Equal(5, forAxe.ins.current);
+        Reach(5, guiScript.ins.score / 10 * 10 + 9);
         Assert.Equal(5, waves());
     }
 
