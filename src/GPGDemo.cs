@@ -56,6 +56,4 @@ public class GPGDemo : MonoBehaviour {
             });
         }
     }
-
-    static System.Action<bool> fw;
 }
