@@ -1109,12 +1109,9 @@ public class forAxe : MonoBehaviour
                 small_ghost_2.gameObject.GetComponent<Animator>().SetBool("attack", false);
             }
 
-            var sns_toadStarted = "sns_toadStarted";
-            var sns_starting_time = new Dictionary<string, object>() {
+            Analytics.CustomEvent("sns_toadStarted", new Dictionary<string, object>() {
                     { "toadStarted", 0 }
-                 };
-
-            Analytics.CustomEvent(sns_toadStarted, sns_starting_time);
+                 });
             toad_mode4_script.ins.startMode4Func();
 
         }
@@ -1145,12 +1142,9 @@ public class forAxe : MonoBehaviour
                 small_ghost_2.gameObject.GetComponent<Animator>().SetBool("attack", false);
             }
 
-            var sns_skStarted = "sns_skStarted";
-            var sns_starting_time = new Dictionary<string, object>() {
+            Analytics.CustomEvent("sns_skStarted", new Dictionary<string, object>() {
                     { "skStarted", 0 }
-                 };
-
-            Analytics.CustomEvent(sns_skStarted, sns_starting_time);
+                 });
             mode_5_shadowKhan_script.ins.startShadowKhanFunc();
         }
         else
@@ -1179,12 +1173,9 @@ public class forAxe : MonoBehaviour
                 small_ghost_2.gameObject.GetComponent<Animator>().SetBool("attack", false);
             }
 
-            var sns_goblinStarted = "sns_goblinStarted";
-            var sns_starting_time = new Dictionary<string, object>() {
+            Analytics.CustomEvent("sns_goblinStarted", new Dictionary<string, object>() {
                     { "goblinStarted", 0 }
-                 };
-
-            Analytics.CustomEvent(sns_goblinStarted, sns_starting_time);
+                 });
 
             goblin_mode5_script.ins.moveStart();
 
@@ -1216,12 +1207,9 @@ public class forAxe : MonoBehaviour
                 small_ghost_2.gameObject.GetComponent<Animator>().SetBool("attack", false);
             }
 
-            var sns_eggWormStarted = "sns_eggWormStarted";
-            var sns_starting_time = new Dictionary<string, object>() {
+            Analytics.CustomEvent("sns_eggWormStarted", new Dictionary<string, object>() {
                     { "eggWormStarted", 0 }
-                 };
-
-            Analytics.CustomEvent(sns_eggWormStarted, sns_starting_time);
+                 });
             mode_7_egg_worm_script.ins.spawnEffectFunc();
         }
         else
@@ -1251,12 +1239,9 @@ public class forAxe : MonoBehaviour
                 small_ghost_2.gameObject.GetComponent<Animator>().SetBool("attack", false);
             }
 
-            var sns_flyStarted = "sns_flyStarted";
-            var sns_starting_time = new Dictionary<string, object>() {
+            Analytics.CustomEvent("sns_flyStarted", new Dictionary<string, object>() {
                     { "flyStarted", 0 }
-                 };
-
-            Analytics.CustomEvent(sns_flyStarted, sns_starting_time);
+                 });
             mode_8_fly_script.ins.upDownFlyStart();
         }
         else
@@ -1285,12 +1270,9 @@ public class forAxe : MonoBehaviour
                 small_ghost_2.gameObject.GetComponent<Animator>().SetBool("attack", false);
             }
 
-            var sns_lavaManStarted = "sns_lavaManStarted";
-            var sns_starting_time = new Dictionary<string, object>() {
+            Analytics.CustomEvent("sns_lavaManStarted", new Dictionary<string, object>() {
                     { "lavaManStarted", 0 }
-                 };
-
-            Analytics.CustomEvent(sns_lavaManStarted, sns_starting_time);
+                 });
 
             mode_9_lava_script.ins.formLavaRing();
 
@@ -1322,12 +1304,9 @@ public class forAxe : MonoBehaviour
                 small_ghost_2.gameObject.GetComponent<Animator>().SetBool("attack", false);
             }
 
-            var sns_snakeStarted = "sns_snakeStarted";
-            var sns_starting_time = new Dictionary<string, object>() {
+            Analytics.CustomEvent("sns_snakeStarted", new Dictionary<string, object>() {
                     { "snakeStarted", 0 }
-                 };
-
-            Analytics.CustomEvent(sns_snakeStarted, sns_starting_time);
+                 });
 
             mode_10_snake_script.ins.mainSnakeEntry();
 
@@ -1355,12 +1334,9 @@ public class forAxe : MonoBehaviour
 
             shoot_button.gameObject.SetActive(false);
             power_button.gameObject.SetActive(false);
-            var sns_batsStarted = "sns_batsStarted";
-            var sns_starting_time = new Dictionary<string, object>() {
+            Analytics.CustomEvent("sns_batsStarted", new Dictionary<string, object>() {
                     { "batsStarted", 0 }
-                 };
-
-            Analytics.CustomEvent(sns_batsStarted, sns_starting_time);
+                 });
 
             spawner_script.ins.SpawnBatsAgain();
             // temp is set after SpawnBatsAgain, so the value 10 is only in place once that call
@@ -1582,12 +1558,9 @@ public class forAxe : MonoBehaviour
     {
         if (!guiScript.ins.player_died)
         {
-            var sns_power_button_pressed = "sns_power_button_pressed";
-            var sns_time = new Dictionary<string, object>() {
+            Analytics.CustomEvent("sns_power_button_pressed", new Dictionary<string, object>() {
                     { "power_button_pressed", 0 }
-                 };
-
-            Analytics.CustomEvent(sns_power_button_pressed, sns_time);
+                 });
 
             power_inUse = true;
             power_button.interactable = false;
@@ -1768,12 +1741,9 @@ public class forAxe : MonoBehaviour
         // each press while the count stays 0.
         if (current_axe == 0)
         {
-            var sns_axe_over = "sns_axe_over";
-            var sns_starting_time = new Dictionary<string, object>() {
+            Analytics.CustomEvent("sns_axe_over", new Dictionary<string, object>() {
                     { "axe_over", 0 }
-                 };
-
-            Analytics.CustomEvent(sns_axe_over, sns_starting_time);
+                 });
         }
 
 
