@@ -195,14 +195,12 @@ public class guiScript : MonoBehaviour {
 					{ "pressed_after_2_die", 0}
 				});
 			}
-			ShowOptions options;
-			ShowOptions options_1;
 			if (Advertisement.IsReady ("rewardedVideo")) {
 				Analytics.CustomEvent ("sns_rewarded_ad_present", new Dictionary<string, object>
 				                       {
 					{ "rewarded_ad_present", 0}
 				});
-				options = new ShowOptions { resultCallback = HandleShowResult };
+				ShowOptions options = new ShowOptions { resultCallback = HandleShowResult };
 				Advertisement.Show ("rewardedVideo", options);
 			} else if (Chartboost.hasRewardedVideo (CBLocation.GameOver)) {
 				Analytics.CustomEvent ("sns_chartboost_ad_present", new Dictionary<string, object>
@@ -215,8 +213,8 @@ public class guiScript : MonoBehaviour {
 				Chartboost.showRewardedVideo (CBLocation.GameOver);
 			} else {
 				if (Advertisement.IsReady ("rewardedVideo")) {
-					options_1 = new ShowOptions { resultCallback = HandleShowResult };
-					Advertisement.Show ("rewardedVideo", options_1);
+					ShowOptions options = new ShowOptions { resultCallback = HandleShowResult };
+					Advertisement.Show ("rewardedVideo", options);
 				}else{
 					Chartboost.cacheRewardedVideo (CBLocation.GameOver);
 				}
