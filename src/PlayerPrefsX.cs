@@ -10,7 +10,7 @@ public class PlayerPrefsX : MonoBehaviour {
     public static bool GetBool(string name)
     {
         // A missing key reads as 0 through PlayerPrefs.GetInt, so an unset flag returns false.
-        return PlayerPrefs.GetInt(name) == 1 ? true : false;
+        return PlayerPrefs.GetInt(name) == 1;
     }
 
     public static bool GetBool(string name, bool defaultValue)
