@@ -158,11 +158,10 @@ public class mode_5_shadowKhan_script : MonoBehaviour {
 	}
 
 	public void actualShooting(){
-		// This local ran hides the field of the same name, so the armed figure stays unchanged.
 		// Zero fires from the even-indexed prefabs (figures 1, 3, 5, 7) and one fires from the
 		// odd-indexed ones (2, 4, 6, 8).
-		int ran = Random.Range (0,2);
-		if (ran == 0) {
+		int volley = Random.Range (0,2);
+		if (volley == 0) {
 			// Each projectile starts at its figure's spawn point and tweens to (0, 0.7) over 3 s.
 			// attack_prefab needs at least 8 entries, and index i-1 matches figure i.
 			attack_ins = Instantiate (attack_prefab [0], new Vector2 (0f, 6f), Quaternion.identity) as GameObject;

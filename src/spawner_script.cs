@@ -90,11 +90,9 @@ public class spawner_script : MonoBehaviour
     {
         if (!guiScript.ins.player_died && forAxe.ins.mode1 && !forAxe.ins.mode2 && !forAxe.ins.mode2_isOn)
         {
-            // This local temp hides the field of the same name. Here it is the slot index, not the
-            // last bat side.
-            int temp = Random.Range(0, ghost_list.Count);
+            int slot = Random.Range(0, ghost_list.Count);
             gm = null;
-            switch (temp)
+            switch (slot)
             {
                 case 0:
                     // The flag keeps a second ghost from spawning in the same slot within 0.5 s.
@@ -208,18 +206,18 @@ public class spawner_script : MonoBehaviour
             }
 
             /* 0 top, 1 top right,2 right middle, 3 right bottom, 4 bottom, 5 left bottom, 6 left middle , 7 left top */
-            int temp = Random.Range(0, 8);
+            int side = Random.Range(0, 8);
             // Tries once to avoid dimming the same side twice in a row. Because there is only one
             // reroll, a repeat can still come up, with odds of 1 in 8 after a repeat.
-            if (this.temp == temp)
+            if (temp == side)
             {
-                temp = Random.Range(0, 8);
+                side = Random.Range(0, 8);
             }
             // In each case, side N's animator is stopped and its sprite set to tv_off_sprite[N] so
             // the screen shows as off. The other seven animators are re-enabled, then seven bats
             // spawn, skipping side N. For example, case 2 dims the right middle screen and spawns
             // bats 0, 1, 3, 4, 5, 6 and 7.
-            switch (temp)
+            switch (side)
             {
                 case 0:
                     tv_with_glow_ar[0].gameObject.GetComponent<Animator>().enabled = false;
@@ -585,7 +583,7 @@ public class spawner_script : MonoBehaviour
             // Switched on every wave. Turning it on again while already active does nothing.
             bats_flap_sound.gameObject.SetActive(true);
             // Stores the dimmed side so the next wave can avoid it.
-            this.temp = temp;
+            temp = side;
             // Waves are 3 s apart. The first 2 s of each 5 s flight overlaps the next wave.
             Invoke("SpawnBatsAgain", 3f);
         }
