@@ -59,8 +59,8 @@ public class mainmenu_script : MonoBehaviour {
 		tv_flicker.gameObject.SetActive (false);
 		// A 1 out of 0–3 shows the bat with repeating flicker (about a quarter of the time);
 		// otherwise the ghost shows.
-		int num = UnityEngine.Random.Range (0, 4);
-		if (num == 1) {
+		int intro = UnityEngine.Random.Range (0, 4);
+		if (intro == 1) {
 			bat.gameObject.SetActive (true);
 			StartCoroutine ("startBlinkerInBetween",4);
 		} else {

@@ -17,28 +17,28 @@ public class mm_ghost3_call_script : MonoBehaviour
 		ins = this;
 	}
 	public void startTimerForTv(){
-		// Random.Range with int arguments excludes the maximum, so t is always 1 and the TV starts
-		// one second after this call.
-		int t = Random.Range (1, 2);
-		Invoke ("startTvFunc",t);
+		// Random.Range with int arguments excludes the maximum, so delay is always 1 and the TV
+		// starts one second after this call.
+		int delay = Random.Range (1, 2);
+		Invoke ("startTvFunc",delay);
 	}
 
 	public void startTvFunc(){
-		// g is 0 to 4. Values 1, 2 and 3 each get their own branch, and both 0 and 4 fall through
-		// to the close-up ghost, so that branch is twice as likely.
-		int g = Random.Range (0,5);
-		int t = Random.Range (1, 2);
+		// scare is 0 to 4. Values 1, 2 and 3 each get their own branch, and both 0 and 4 fall
+		// through to the close-up ghost, so that branch is twice as likely.
+		int scare = Random.Range (0,5);
+		int delay = Random.Range (1, 2);
 
-		if(g==1){
+		if(scare==1){
 			mainmenu_script.ins.tv_flicker.gameObject.SetActive(true);
 			fog.gameObject.GetComponent<Image>().color = Color.red;
-			Invoke("setActiveFalseTv", t);
-		}else if (g==2){
+			Invoke("setActiveFalseTv", delay);
+		}else if (scare==2){
 			mainmenu_script.ins.tv_flicker.gameObject.SetActive (true);
-			// Only test == 1 of the four values 0 to 3 keeps no_ghost false, so the bat appears on
-			// about three of every four visits to this branch.
-			int test = Random.Range (0,4);
-			if (test == 1) {
+			// Only bat_roll == 1 of the four values 0 to 3 keeps no_ghost false, so the bat appears
+			// on about three of every four visits to this branch.
+			int bat_roll = Random.Range (0,4);
+			if (bat_roll == 1) {
 				no_ghost = false;
 			} else {
 				no_ghost = true;
@@ -46,11 +46,11 @@ public class mm_ghost3_call_script : MonoBehaviour
 			// Deactivating this object does not cancel the Invoke below, because Invoke keeps
 			// running on an inactive object.
 			gameObject.SetActive (false);
-			Invoke ("setActiveFalseTv", t);
-		}else if (g == 3){
+			Invoke ("setActiveFalseTv", delay);
+		}else if (scare == 3){
 			mainmenu_script.ins.tv_flicker.gameObject.SetActive (true);
 			gameObject.GetComponent<Animator> ().SetBool ("true_3",true);
-			Invoke ("setActiveFalseTv", t);
+			Invoke ("setActiveFalseTv", delay);
 		}else {
 			// outside_ghost must be set before setActiveFalseTv runs, so that the blinker
 			// coroutine is skipped for this branch.
@@ -58,7 +58,7 @@ public class mm_ghost3_call_script : MonoBehaviour
 			mainmenu_script.ins.tv_flicker.gameObject.SetActive (true);
 			gameObject.SetActive (false);
 			fog.gameObject.GetComponent<Image>().color = Color.red;
-			Invoke ("stopTvFlicker", t);
+			Invoke ("stopTvFlicker", delay);
 		}
 	}
 
@@ -74,35 +74,35 @@ public class mm_ghost3_call_script : MonoBehaviour
 			mainmenu_script.ins.StartCoroutine("startBlinkerInBetween",2);
 		}
 
-		// togg is 0 to 3. A value of 3 leaves the patches as they already are.
-		int togg = Random.Range (0, 4);
-		if (togg == 0) {
+		// patches is 0 to 3. A value of 3 leaves the patches as they already are.
+		int patches = Random.Range (0, 4);
+		if (patches == 0) {
 			mainmenu_script.ins.b_patch1.gameObject.SetActive (true);
 			mainmenu_script.ins.b_patch2.gameObject.SetActive (true);
 			mainmenu_script.ins.b_patch3.gameObject.SetActive (true);
-		}else if (togg == 1) {
-			int bb = Random.Range (0, 3);
-			if (bb == 0) {
+		}else if (patches == 1) {
+			int off_patch = Random.Range (0, 3);
+			if (off_patch == 0) {
 				mainmenu_script.ins.b_patch1.gameObject.SetActive (false);
 				mainmenu_script.ins.b_patch2.gameObject.SetActive (true);
 				mainmenu_script.ins.b_patch3.gameObject.SetActive (true);
-			} else if (bb == 1) {
+			} else if (off_patch == 1) {
 				mainmenu_script.ins.b_patch1.gameObject.SetActive (true);
 				mainmenu_script.ins.b_patch2.gameObject.SetActive (false);
 				mainmenu_script.ins.b_patch3.gameObject.SetActive (true);
-			} else if (bb == 2) {
+			} else if (off_patch == 2) {
 				mainmenu_script.ins.b_patch1.gameObject.SetActive (true);
 				mainmenu_script.ins.b_patch2.gameObject.SetActive (true);
 				mainmenu_script.ins.b_patch3.gameObject.SetActive (false);
 			}
-		}else if (togg == 2) {
-			// nn is 0 to 3. A value of 3 turns on no patch.
-			int nn = Random.Range (0,4);
-			if (nn == 0) {
+		}else if (patches == 2) {
+			// on_patch is 0 to 3. A value of 3 turns on no patch.
+			int on_patch = Random.Range (0,4);
+			if (on_patch == 0) {
 				mainmenu_script.ins.b_patch1.gameObject.SetActive (true);
-			}else if (nn == 1) {
+			}else if (on_patch == 1) {
 				mainmenu_script.ins.b_patch2.gameObject.SetActive (true);
-			}else if (nn == 2) {
+			}else if (on_patch == 2) {
 				mainmenu_script.ins.b_patch3.gameObject.SetActive (true);
 			}
 		}
