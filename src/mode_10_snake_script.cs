@@ -85,10 +85,10 @@ public class mode_10_snake_script : MonoBehaviour {
 		// this call.
 		Invoke ("mainSnakeExit", 2);
 
-		// r is 1 to 8, so the first pass starts at a random snake and bites only from that snake
-		// up to snake 8.
-		int r = Random.Range (1,9);
-		switch (r) {
+		// first_bite is 1 to 8, so the first pass starts at a random snake and bites only from that
+		// snake up to snake 8.
+		int first_bite = Random.Range (1,9);
+		switch (first_bite) {
 		case 1:
 			Invoke ("bite_1",3);
 			break;

@@ -91,11 +91,11 @@ public class mode_9_lava_script : MonoBehaviour
 
             // The slot is 1 to 8. If that man still exists the attempt is wasted and the count
             // does not rise, so the phase can last longer than g_ran attempts.
-            int a = UnityEngine.Random.Range(1,9);
+            int slot = UnityEngine.Random.Range(1,9);
 
 
 
-            switch (a)
+            switch (slot)
             {
                 case 1:
                     if(man_1_ins == null)
