@@ -48,7 +48,7 @@ public class forAxe : MonoBehaviour
     /// Seconds between refill ticks. It keeps its last value whenever neither branch in the
     /// coroutine applies.
     /// </summary>
-    float n; //Variable for increasing axes fill
+    float fill_tick; //Variable for increasing axes fill
 
     /// <summary>
     /// Exactly one of mode1 to mode10 is expected to be true. spawnGhostFunc matches only that
@@ -1581,11 +1581,11 @@ public class forAxe : MonoBehaviour
     }
 
     /// <summary>
-    /// Refill loop started by axeIns while start_axe_counter is false. Each tick waits n seconds
-    /// and adds 0.01 to the fill, so a full refill takes 100 ticks: 100 × 0.1 s = 10 s in modes 1,
-    /// 2 or 5, and 100 × 0.05 s = 5 s in modes 3, 7 or 9 once no ghost children remain. In any
-    /// other mode n keeps its last value, and n starts at 0, so a zero wait means a tick every
-    /// frame.
+    /// Refill loop started by axeIns while start_axe_counter is false. Each tick waits fill_tick
+    /// seconds and adds 0.01 to the fill, so a full refill takes 100 ticks: 100 × 0.1 s = 10 s in
+    /// modes 1, 2 or 5, and 100 × 0.05 s = 5 s in modes 3, 7 or 9 once no ghost children remain. In
+    /// any other mode fill_tick keeps its last value, and fill_tick starts at 0, so a zero wait means
+    /// a tick every frame.
     /// </summary>
     public IEnumerator axeCounterFillCoroutine()
     {
@@ -1595,20 +1595,20 @@ public class forAxe : MonoBehaviour
             // this one.
             if ((mode1 || mode2 || mode5) && !mode3)
             {
-                n = 0.1f;
+                fill_tick = 0.1f;
             }
 
             else if (!(mode1 && mode2) && (mode3 || mode7 || mode9))
             {
-                // The faster rate is only applied while the ghost parent is empty. Otherwise n
-                // keeps whatever the earlier tick set.
+                // The faster rate is only applied while the ghost parent is empty. Otherwise
+                // fill_tick keeps whatever the earlier tick set.
                 if (spawner_script.ins.ghost_parent.transform.childCount <= 0)
                 {
-                    n = 0.05f;
+                    fill_tick = 0.05f;
                 }
             }
 
-            yield return new WaitForSeconds(n);
+            yield return new WaitForSeconds(fill_tick);
 
             if (axe_counter_fill_IMG.fillAmount < 1f)
             {
